@@ -1,0 +1,7 @@
+namespace Torronor
+{
+    public class HTTPRoutes
+    {
+        public static string GET_FRIEND_LIST = EncryptManager.decode("AwZLBhtGSAMCBxEcQA==");
+    }
+}

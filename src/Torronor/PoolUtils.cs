@@ -1,0 +1,44 @@
+using PathologicalGames;
+using UnityEngine;
+
+namespace Torronor
+{
+    public static class PoolUtils
+    {
+        public static string POOL_KEY = EncryptManager.decode("JhpBGBs=");
+
+        public static T Spawn<T>(Transform transform, Vector3 position, Quaternion rotation) where T : Component
+        {
+            var tf = PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
+            var component = tf.GetComponent<T>();
+            return component;
+        }
+
+        public static T Spawn<T>(string prefapName, Vector3 position, Quaternion rotation) where T : Component
+        {
+            var tf = PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
+            var component = tf.GetComponent<T>();
+            return component;
+        }
+
+        public static Transform Spawn(string prefapName, Vector3 position, Quaternion rotation)
+        {
+            var tf = PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
+            return tf;
+        }
+
+        public static Transform Spawn(Transform transform, Vector3 position, Quaternion rotation)
+        {
+            var tf = PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
+            return tf;
+        }
+
+        public static void Despawn(Transform transform)
+        {
+            if (transform.gameObject.activeSelf)
+            {
+                PoolManager.Pools[POOL_KEY].Despawn(transform);
+            }
+        }
+    }
+}
