@@ -30,7 +30,7 @@ namespace Torronor
         {
             for (int i = 0; i < list.Count; i++)
              {
-                 var go = NGUITools.AddChild(grid.gameObject, screenType != ScreenType.Horizontal ? itemP.gameObject : item.gameObject);
+                 var go = NGUITools.AddChild(grid.gameObject, screenType != ScreenType.Landscape ? itemP.gameObject : item.gameObject);
  				 var moreGame = go.GetComponent<MoreGameItem>();
  				 moreGame.url = list[i].url;
                  moreGame.adId = list[i]._id;

@@ -1,0 +1,8 @@
+public class ArrowManager {
+	public enum DirectionArrow {
+		Left,
+		Right,
+		Up,
+		Down
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class BPDebug {
+
+	public static void LogMessage(object message) {
+		Debug.Log (message);
+	}
+}

@@ -1,0 +1,6 @@
+public enum EnemyDirection {
+	Left,
+	Right,
+	Up,
+	Down
+}

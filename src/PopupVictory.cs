@@ -1,0 +1,34 @@
+using UnityEngine;
+using Torronor;
+
+/// <summary>
+/// The win popup: counts the victory and the mode's win-level achievement, then an interstitial.
+/// </summary>
+public class PopupVictory : SingletonGame<PopupVictory> {
+
+	public GameObject panel;
+
+	public void Show()
+	{
+		panel.SetActive (true);
+		AchivementManager.Instance.AddObject (AchivementManager.GetVictory);
+		AchivementManager.Instance.AddObject (GetWinLevel (), GameSharedPref.GetCurrentLevel ());
+		AchivementManager.Instance.CheckAchievement ();
+		Singleton<AdmobManager>.Instance.ShowInterstitial ();
+	}
+
+	string GetWinLevel()
+	{
+		if (GameSharedPref.GetCurrentMode () == (int)LEVEL_MODE.NORMAL) {
+			return AchivementManager.WinLevelNormal;
+		} else if (GameSharedPref.GetCurrentMode () == (int)LEVEL_MODE.HARD) {
+			return AchivementManager.WinLevelHard;
+		}
+		return AchivementManager.WinLevelEasy;
+	}
+
+	public void OnClickBackToWorld()
+	{
+		Application.LoadLevel (Constants.WORLD_SCENE);
+	}
+}

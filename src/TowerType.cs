@@ -1,0 +1,6 @@
+public enum TowerType {
+	MachineGun,
+	Rocket,
+	Laser,
+	Tesla
+}
