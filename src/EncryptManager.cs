@@ -22,7 +22,7 @@ public class EncryptManager {
 	}
 
 	public static string encode(string text){
-		byte[] toEncodeAsBytes = System.Text.Encoding.UTF8.GetBytes(xorMessage(text).Trim());
+		byte[] toEncodeAsBytes = System.Text.Encoding.UTF8.GetBytes(xorMessage(text.Trim()));
 		string returnValue = System.Convert.ToBase64String(toEncodeAsBytes);
 		return returnValue;
 	}
