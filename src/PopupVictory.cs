@@ -2,7 +2,8 @@ using UnityEngine;
 using Torronor;
 
 /// <summary>
-/// The win popup: counts the victory and the mode's win-level achievement, then an interstitial.
+/// The win popup: keeps the score and the level's stars (the lives left, at most 3) and sends them to the
+/// leaderboards, counts the victory and the mode's win-level achievement, then an interstitial.
 /// </summary>
 public class PopupVictory : SingletonGame<PopupVictory> {
 
@@ -11,6 +12,11 @@ public class PopupVictory : SingletonGame<PopupVictory> {
 	public void Show()
 	{
 		panel.SetActive (true);
+		GameSharedPref.SaveScore (GameManager.Instance.totalPoint);
+		GameSharedPref.SetStar (Mathf.Min (LevellManager.Instance.levelData.life, 3));
+		GameSharedPref.SaveTotalStar ();
+		GPSManager.Instance.PutLevel (GameSharedPref.GetMaxLevel ());
+		GPSManager.Instance.PutScoreGame (GameSharedPref.GetTotalScore ());
 		AchivementManager.Instance.AddObject (AchivementManager.GetVictory);
 		AchivementManager.Instance.AddObject (GetWinLevel (), GameSharedPref.GetCurrentLevel ());
 		AchivementManager.Instance.CheckAchievement ();

@@ -82,6 +82,22 @@ public class RoundTests
 		Assert.Equal(80, Gm.costGame);
 		Assert.Equal(new[] { 5, 1, 2, 1, 1 }, new[] { AchivementManager.Infantry, AchivementManager.Tanks, AchivementManager.PassWave,
 			AchivementManager.GetVictory, AchivementManager.WinLevelEasy }.Select(t => PlayerPrefs.GetInt(t)));
+		var boards = Torronor.GPSManager.Instance.LeaderBoards;
+		Assert.Equal(new[] { 80, 3, 3 }, new[] { (int)GameSharedPref.GetTotalScore(), GameSharedPref.GetStar(1), GameSharedPref.GetTotalStar() });
+		foreach (var line in new[] { boards[0] + " 3", boards[1] + " 1", boards[2] + " 80" })
+			Assert.True(G.Has("social: report score " + line), line);
+		// The same level again, with one tower: an enemy gets through and fewer lives are left.
+		Host.Tap("PopupVictory", "OnClickBackToWorld");
+		Host.Tap("WorldManager", "PlayLevel", 1, 1);
+		Engine.RunFrames(1);
+		G.Play();
+		G.Put(Gun, -2, 0);
+		G.Go();
+		Engine.RunSeconds(30);
+		Assert.True(Won());
+		Assert.Equal(2, LevellManager.Instance.levelData.life);
+		Assert.Equal(new[] { 80 + Gm.totalPoint, 3, 3 }, new[] { (int)GameSharedPref.GetTotalScore(), GameSharedPref.GetStar(1), GameSharedPref.GetTotalStar() });
+		Assert.Equal(2, G.Count("social: report score " + boards[1] + " 1"));
 	}
 
 	[Fact]
