@@ -108,10 +108,10 @@ public class AchivementManager : SingletonGame<AchivementManager>
 						achieList.Add(new AchivementGame{ id =1,title=EncryptManager.decode("BBpMGxw="), maxNumber=100, coinReward=10000,aGoogleGame="ACHIEVEMENT_ID_47"});
 
 
-						foreach(AchivementGame achievement in achieList)
-						{
-								achievement.currentNumber = PlayerPrefs.GetInt(achievement.title);
-						}
+				}
+				foreach(AchivementGame achievement in achieList)
+				{
+						achievement.currentNumber = PlayerPrefs.GetInt(achievement.title);
 				}
 		}
 
@@ -143,8 +143,8 @@ public class AchivementManager : SingletonGame<AchivementManager>
 			List<AchivementGame> listAchievement = achieList.Where(d=>d.title==title).ToList();
 			foreach(AchivementGame achievement in listAchievement)
 			{
-				// level is the value from the last AddObject call in this batch; AddObject without
-				// a level sets it to 0, which blocks any win increment.
+				// level is the value from the last AddObject call with a level in this batch; with
+				// none it is 0, which blocks any win increment.
 				if(achievement.currentNumber < achievement.maxNumber && level > achievement.currentNumber)
 				{
 					achievement.currentNumber++;
@@ -222,11 +222,11 @@ public class AchivementManager : SingletonGame<AchivementManager>
 		
 		public void AddObject(string title)
 		{
-				AddObject(title, 0);
+				objList.Add(title);
 		}
 		/// <summary>
 		/// Queues an event without counting it; progress changes only on CheckAchievement. Each
-		/// call overwrites level, so mixed events in one batch share the last level.
+		/// call with a level overwrites level, so mixed events in one batch share the last level.
 		/// </summary>
 		public void AddObject(string title, int level)
 		{

@@ -15,6 +15,7 @@ public static class BPNetworkUtils {
 			texture.mainTexture = tex;
 			onDone (tex);
 		}
+		www.Dispose ();
 	}
 
 	/// <summary>
@@ -28,5 +29,6 @@ public static class BPNetworkUtils {
 		} else {
 			onDone (JsonUtils.ParserDataFromJsonString<T> (www.text));
 		}
+		www.Dispose ();
 	}
 }

@@ -66,6 +66,9 @@ public class GoogleAnalyticManager : MonoBehaviour
 				}
 			}
 		}
+		mJU.Dispose();
+		mJO.Dispose();
+		mJC.Dispose();
 	}
 
 	public void ReportAdsCampain()

@@ -123,16 +123,16 @@ public class TowerItem : MonoBehaviour
 
     void OnMouseUp()
     {
-        // Money is checked again on release because it can change during the drag; if it has
-        // dropped, the spawned tower is left as is.
-        if (!IsEnoughCost() || towerTransform == null)
+        if (towerTransform == null)
         {
             return;
         }
 
         SettingManager.Instance.HideGrid();
 
-        if (merge && !mapPosition.isPut)
+        // Money is checked again on release because it can change during the drag; if it has
+        // dropped, the spawned tower goes back to the pool.
+        if (merge && !mapPosition.isPut && IsEnoughCost())
         {
 			// Slot is marked occupied before the cost is charged so a second item cannot claim it.
 			mapPosition.isPut = true;

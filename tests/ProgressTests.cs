@@ -25,6 +25,12 @@ public class ProgressTests
 		Assert.All(tiers, t => Assert.Equal(0, t.currentNumber));
 		Assert.False(A.IsPassed(AchivementManager.Infantry, 0));
 		Assert.Equal(0, PlayerPrefs.GetInt(AchivementManager.Infantry));
+		// A list set in the inspector still reads the saved counts.
+		PlayerPrefs.SetInt(AchivementManager.Tanks, 7);
+		var set = new GameObject().AddComponent<AchivementManager>();
+		set.achieList.Add(new AchivementGame { title = AchivementManager.Tanks, maxNumber = 50 });
+		Engine.RunFrames(1);
+		Assert.Equal(7, set.achieList[0].currentNumber);
 	}
 
 	[Fact]
@@ -39,11 +45,12 @@ public class ProgressTests
 		Assert.Equal(1, count());
 		A.AddObject(win, 5);
 		A.AddObject(AchivementManager.GetVictory);
-		Assert.Equal(1, count());
-		A.AddObject(win);
-		Assert.Equal(1, count());
-		A.AddObject(win, 5);
 		Assert.Equal(2, count());
+		A.AddObject(win);
+		Assert.Equal(2, count());
+		A.AddObject(win, 5);
+		A.AddObjectAndCheck(AchivementManager.Tanks);
+		Assert.Equal(3, PlayerPrefs.GetInt(win));
 	}
 
 	[Fact]

@@ -53,6 +53,15 @@ public class RoundTests
 		Assert.False(Enabled(Gun));
 		G.Put(Gun, 0, -3);
 		Assert.Equal(2, Towers());
+		// Money that drops below the cost during the drag: the tower goes back and the panel returns.
+		Gm.UpdateCostGame(100);
+		var item = Host.Find(Gun);
+		item.SendMessage("OnMouseDown");
+		Gm.UpdateCostGame(-1);
+		item.SendMessage("OnMouseUp");
+		Assert.Equal(2, Towers());
+		Assert.False(UIMainGameManager.IsTouch);
+		Assert.False(MapManager.Instance.grid.activeSelf);
 	}
 
 	[Theory]

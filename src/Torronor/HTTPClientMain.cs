@@ -73,13 +73,14 @@ namespace Torronor
             if (callback != null)
             {
                 HTTPResponseCallback res = new HTTPResponseCallback();
-                res.json = download.text;
+                res.json = download.error == null ? download.text : string.Empty;
                 if (debugLevel)
                 {
                     Debug.LogWarning("[" + urlPost + EncryptManager.decode("K1UUVA==") + res.json);
                 }
                 callback(res);
             }
+            download.Dispose();
         }
 
         IEnumerator GetDataGet(string urlPost, System.Action<HTTPResponseCallback> callback, bool IsFullUrl = false)
@@ -89,13 +90,14 @@ namespace Torronor
             if (callback != null)
             {
                 HTTPResponseCallback res = new HTTPResponseCallback();
-                res.json = download.text;
+                res.json = download.error == null ? download.text : string.Empty;
                 if (debugLevel)
                 {
                     Debug.LogWarning("[" + urlPost + EncryptManager.decode("K1UUVA==") + res.json);
                 }
                 callback(res);
             }
+            download.Dispose();
         }
 
         IEnumerator GetDataGet(string urlPost, Dictionary<string, string> data, System.Action<HTTPResponseCallback> callback, bool IsFullUrl = false)
@@ -106,13 +108,14 @@ namespace Torronor
             if (callback != null)
             {
                 HTTPResponseCallback res = new HTTPResponseCallback();
-                res.json = download.text;
+                res.json = download.error == null ? download.text : string.Empty;
                 if (debugLevel)
                 {
                     Debug.LogWarning("[" + urlPost + EncryptManager.decode("K1UUVA==") + res.json);
                 }
                 callback(res);
             }
+            download.Dispose();
 
         }
     }

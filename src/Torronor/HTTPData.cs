@@ -21,7 +21,7 @@ namespace Torronor
 
         public static string GenerateURL(Dictionary<string, string> data)
         {
-            string url = "?" + string.Join("&", data.Select(x => x.Key + "=" + x.Value).ToArray());
+            string url = "?" + string.Join("&", data.Select(x => System.Uri.EscapeDataString(x.Key) + "=" + System.Uri.EscapeDataString(x.Value)).ToArray());
             return url;
         }
     }

@@ -159,6 +159,7 @@ namespace Torronor
                     gameAd.textureAdSmall = www.texture;
                 }
             }
+            www.Dispose();
         }
 
         IEnumerator GetTextureFull2D(GameAd gameAd, bool IsShow = true)
@@ -176,8 +177,12 @@ namespace Torronor
                     }
                 }
 
-                gameAd.textureAdFull = www.texture;
+                if (www.error == null)
+                {
+                    gameAd.textureAdFull = www.texture;
+                }
             }
+            www.Dispose();
         }
     }
 }

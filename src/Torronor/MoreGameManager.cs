@@ -49,6 +49,7 @@ namespace Torronor
             {
                 icon.mainTexture = www.texture;
             }
+            www.Dispose();
         }
 
         public void OnClickBack()

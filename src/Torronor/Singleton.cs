@@ -48,8 +48,8 @@ namespace Torronor
 			T[] managers = FindObjectsOfType<T>();
 			if(managers.Length > 1)
 			{
-				// Only the second copy is destroyed, so three or more copies leave extras behind.
-				Destroy(managers[1].gameObject);
+				// The copy waking up is the newcomer, so it goes and the one already there stays.
+				Destroy(gameObject);
 			}
 		}
 	}

@@ -74,6 +74,9 @@ namespace Torronor
 
 			// get music clip
 			var clipMusic = musics.SingleOrDefault(d => d.name == musicName);
+			if(clipMusic == null){
+				return;
+			}
 
 			// check if reaload overlaps on
 			if(musicList.Count > 0 && !isReload){

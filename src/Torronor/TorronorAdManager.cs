@@ -129,8 +129,9 @@ namespace Torronor
                                                     items[i].ReloadAd();
                                                 }
                                             }
-                                            // The callback is not called on any failure path, so
-                                            // callers waiting on it may never continue.
+                                            // Of the failures, only an unreadable config calls the
+                                            // callback; on the others callers waiting on it may
+                                            // never continue.
                                             if (getCallback != null)
                                             {
                                                 getCallback();
@@ -143,6 +144,10 @@ namespace Torronor
                     catch (System.Exception e)
                     {
                         Debug.LogError(EncryptManager.decode("LTNvPSQ0DkxOLxMBDjw8PX4lDxwXVWgVAQVLBQ=="));
+                        if (getCallback != null)
+                        {
+                            getCallback();
+                        }
                     }
                 });
         }

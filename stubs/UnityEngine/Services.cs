@@ -138,7 +138,8 @@ namespace UnityEngine
 		}
 	}
 
-	public class AndroidJavaObject { }
+	// Holds no Java reference here, so Dispose has nothing to release.
+	public class AndroidJavaObject : IDisposable { public void Dispose() { } }
 
 	// The device: its activity, and its install referrer (Engine.InstallReferrer) as the analytics plug-in reads it.
 	public class AndroidJavaClass : AndroidJavaObject

@@ -6,7 +6,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
 		readonly byte[] bytes = new byte[0];
@@ -37,6 +37,9 @@ namespace UnityEngine
 		public string text { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
+
+		// The request is done and closed in the constructor, so nothing is left to release.
+		public void Dispose() { }
 
 		public Texture2D texture
 		{
