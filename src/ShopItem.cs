@@ -10,8 +10,8 @@ public class ShopItem : MonoBehaviour {
 
 
 	void Awake(){
-		txtMoney = (UILabel)transform.FindChild (EncryptManager.decode ("Ig1aOQcHSxg=")).GetComponent<UILabel> ();
-		txtCost = (UILabel)transform.FindChild (EncryptManager.decode("Ig1aNwcaWg==")).GetComponent<UILabel> ();
+		txtMoney = transform.FindChild (EncryptManager.decode ("Ig1aOQcHSxg=")).GetComponent<UILabel> ();
+		txtCost = transform.FindChild (EncryptManager.decode("Ig1aNwcaWg==")).GetComponent<UILabel> ();
 		txtMoney.text = money + "$";
 		txtCost.text = cost.ToString ();
 	}

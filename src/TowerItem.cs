@@ -143,7 +143,7 @@ public class TowerItem : MonoBehaviour
             // front.
             Utils.SortSpriteTk2d(towerTransform.GetComponent<tk2dSprite>(),1 - mapPosition.zIndex);
 			// Cost is passed negative because UpdateCostGame adds its argument.
-			GameManager.Instance.UpdateCostGame(-(int)clone.cost);
+			GameManager.Instance.UpdateCostGame(-clone.cost);
 
             TowerSound.Instance.PlayPutTowerToMap();
 

@@ -24,13 +24,12 @@ public class TowerTest : MonoBehaviour {
 			gun.rotation = Quaternion.Slerp(gun.rotation, q2, Time.deltaTime * 30);
 
 
-			float frame;
 			Vector3 em = gun.localEulerAngles;
 			Debug.Log(em.z);
 			// Maps the z angle to one of 36 frames, 10 degrees each: 90 degrees gives 36 - 9 = 27;
 			// 0 and 360 degrees give frame 0.
-			frame = (36 - Mathf.RoundToInt(gun.localEulerAngles.z/10)) % 36;
-			anim.SetFrame((int)frame);
+			int frame = (36 - Mathf.RoundToInt(gun.localEulerAngles.z/10)) % 36;
+			anim.SetFrame(frame);
 		}
 	}
 }
