@@ -271,7 +271,7 @@ public class AchivementManager : SingletonGame<AchivementManager>
 		/// </summary>
 		public bool IsPassed(string title, int id)
 		{
-				return PlayerPrefs.GetInt(EncryptManager.decode("BhRdBw0NcQ==")+title+id)==1?true:false; 
+				return PlayerPrefs.GetInt(EncryptManager.decode("BhRdBw0NcQ==")+title+id)==1;
 		}
 		
 		/// <summary>

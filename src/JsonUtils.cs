@@ -7,9 +7,7 @@ public class JsonUtils {
         //Read
         TextAsset textAsset = Resources.Load(from_file_txt, typeof(TextAsset)) as TextAsset;
         //Deserialize
-        T dataObject = JsonReader.Deserialize<T>(textAsset.text);
-		
-		return dataObject;
+        return JsonReader.Deserialize<T>(textAsset.text);
     }
 	
 	public static string ExportDataString<T>(T inputDataObj) {

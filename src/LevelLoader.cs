@@ -11,9 +11,7 @@ public class LevelLoader : MonoBehaviour
 		// and throws.
 		TextAsset ta = Resources.Load(from_file_txt, typeof(TextAsset)) as TextAsset;
 		
-		T dataObj = JsonReader.Deserialize<T>(ta.text);
-
-		return dataObj;
+		return JsonReader.Deserialize<T>(ta.text);
 	}
 
 	/// <summary>
@@ -25,20 +23,16 @@ public class LevelLoader : MonoBehaviour
 		StreamReader sr = new StreamReader(file);
 		string jsonString = sr.ReadToEnd();
 		sr.Close();
-		T dataObj = JsonReader.Deserialize<T>(jsonString);  
-		
-		return dataObj;
+		return JsonReader.Deserialize<T>(jsonString);
 	}
 
 	public static string ExportDataString<T>(T inputDataObj)
 	{
-		string exportString = JsonWriter.Serialize(inputDataObj);
-		return exportString;
+		return JsonWriter.Serialize(inputDataObj);
 	}
 
 	public static T ParserDataFromJsonString<T>(string json)
 	{
-		T dataObj = JsonReader.Deserialize<T>(json);
-		return dataObj;
+		return JsonReader.Deserialize<T>(json);
 	}
 }

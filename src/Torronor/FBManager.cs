@@ -41,14 +41,12 @@ namespace Torronor
 
         public void InviteFriend()
         {
-            var fb = BigFoxFB.Instance;
-            fb.InviteFB();
+            BigFoxFB.Instance.InviteFB();
         }
 
         public void PostFeed(string message, string name, string description, string link, string picture)
         {
-            var fb = BigFoxFB.Instance;
-            fb.PostFeed(message, name, description, link, picture);
+            BigFoxFB.Instance.PostFeed(message, name, description, link, picture);
         }
 
         static void HandleNotification(string message, Dictionary<string, object> additionalData, bool isActive)

@@ -9,28 +9,22 @@ namespace Torronor
 
         public static T Spawn<T>(Transform transform, Vector3 position, Quaternion rotation) where T : Component
         {
-            var tf = PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
-            var component = tf.GetComponent<T>();
-            return component;
+            return PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation).GetComponent<T>();
         }
 
         public static T Spawn<T>(string prefapName, Vector3 position, Quaternion rotation) where T : Component
         {
-            var tf = PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
-            var component = tf.GetComponent<T>();
-            return component;
+            return PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation).GetComponent<T>();
         }
 
         public static Transform Spawn(string prefapName, Vector3 position, Quaternion rotation)
         {
-            var tf = PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
-            return tf;
+            return PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
         }
 
         public static Transform Spawn(Transform transform, Vector3 position, Quaternion rotation)
         {
-            var tf = PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
-            return tf;
+            return PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
         }
 
         public static void Despawn(Transform transform)
