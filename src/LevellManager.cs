@@ -31,11 +31,11 @@ public class LevellManager : MonoBehaviour {
 		int currentLevel = GameSharedPref.GetCurrentLevel ();
 
 		GameSharedPref.SetCurrentLevel (currentLevel);
-		if (GameSharedPref.GetCurrentMode () == 1) {
+		if (GameSharedPref.GetCurrentMode () == (int)LEVEL_MODE.EASY) {
 			levelData = LevelLoader.ParserDataFromTxtFile<LevelData> (EncryptManager.decode ("GhBYEQQ=") + currentLevel);
-		} else if (GameSharedPref.GetCurrentMode () == 2) {
+		} else if (GameSharedPref.GetCurrentMode () == (int)LEVEL_MODE.NORMAL) {
 			levelData = LevelLoader.ParserDataFromTxtFile<LevelData> (EncryptManager.decode ("GhBYEQQ=") + currentLevel + "_n");
-		} else if (GameSharedPref.GetCurrentMode () == 3) {
+		} else if (GameSharedPref.GetCurrentMode () == (int)LEVEL_MODE.HARD) {
 			levelData = LevelLoader.ParserDataFromTxtFile<LevelData> (EncryptManager.decode ("GhBYEQQ=") + currentLevel + "_h");
 		}
 

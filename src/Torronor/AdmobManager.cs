@@ -80,7 +80,7 @@ namespace Torronor {
 				}
 				// With showType 1 the interstitial is loaded and its timer starts at once. With
 				// showType 0 it is neither loaded nor shown here.
-				if (admobConfig.showType == 1) {
+				if (admobConfig.showType == (int)ShowType.ShowTimer) {
 					RequestInterstitial ();
 					ShowInterstitial ();
 				}
@@ -113,13 +113,13 @@ namespace Torronor {
 			}
 			// showType 0 shows every interNumberShow-th call. With 3, the third call shows and the
 			// counter resets to 0. A value of 1 or less shows on every call.
-			if (admobConfig.showType == 0) {
+			if (admobConfig.showType == (int)ShowType.ShowNumber) {
 				numberView++;
 				if (numberView >= admobConfig.interNumberShow) {
 					InterShow ();
 					numberView = 0;
 				}
-			} else if (admobConfig.showType == 1) {
+			} else if (admobConfig.showType == (int)ShowType.ShowTimer) {
 				// Unity calls the named method after interTimeShow seconds and then every
 				// interTimeShow seconds. Each further call with showType 1 adds another repeating
 				// schedule.
@@ -146,7 +146,7 @@ namespace Torronor {
             {
 				interstitial.Show ();
 				// With showType 1, a method is run by name 10 seconds after the ad is shown.
-				if (admobConfig.showType == 1) {
+				if (admobConfig.showType == (int)ShowType.ShowTimer) {
 					Invoke (EncryptManager.decode("JBBfAQ0aWigAHBMHXQABHUcAAg=="), 10);
 				}
             }
