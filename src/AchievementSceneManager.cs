@@ -33,10 +33,10 @@ public class AchievementSceneManager : SingletonGame<AchievementSceneManager>
             go.name = (--sizeSortName).ToString();
 
             // get script holder
-            var achivementManager = go.GetComponent<AchievementItem>();
+            var achievementItem = go.GetComponent<AchievementItem>();
 
             // assign score
-            achivementManager.SetAchievement(achieveGame);
+            achievementItem.SetAchievement(achieveGame);
         }
 
         gridMain.Reposition();

@@ -46,29 +46,29 @@ public class GoogleAnalyticManager : MonoBehaviour
 
 	public void ReportCompainEvent()
 	{
-		AndroidJavaClass mJC = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject mJO = mJC.GetStatic<AndroidJavaObject>("currentActivity");
-		AndroidJavaClass mJU = new AndroidJavaClass("com.analytic.support.InstallReferrerAttracker");
+		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		AndroidJavaClass installReferrer = new AndroidJavaClass("com.analytic.support.InstallReferrerAttracker");
 		// Android-only call. The data is a query string, e.g. "utm_source=x&utm_campaign=spring".
 		// For that string, "spring" becomes the event category and the whole string the action.
-		string mstrValue = mJU.CallStatic<string>("getCampainData", mJO);
-		if(!mstrValue.Contains("NoCampaignFound"))
+		string campaignData = installReferrer.CallStatic<string>("getCampainData", currentActivity);
+		if(!campaignData.Contains("NoCampaignFound"))
 		{
-			string[] list = mstrValue.Split('&');
+			string[] list = campaignData.Split('&');
 			foreach(string item in list)
 			{
 				string[] param = item.Split('=');
 				if(param[0] == "utm_campaign")
 				{
-					ReportEvent(param[1], mstrValue);
+					ReportEvent(param[1], campaignData);
 					// Only the first utm_campaign pair is reported.
 					break;
 				}
 			}
 		}
-		mJU.Dispose();
-		mJO.Dispose();
-		mJC.Dispose();
+		installReferrer.Dispose();
+		currentActivity.Dispose();
+		unityPlayer.Dispose();
 	}
 
 	public void ReportAdsCampain()
@@ -76,14 +76,14 @@ public class GoogleAnalyticManager : MonoBehaviour
 
 	}
 
-	static T LoadPrefab<T>(string path, bool setActive, bool dontDetroyOnLoad) where T : MonoBehaviour
+	static T LoadPrefab<T>(string path, bool setActive, bool dontDestroyOnLoad) where T : MonoBehaviour
 	{
 		var obj = Instantiate(Resources.Load(path)) as GameObject;
 		string[] arrName = path.Split(new char[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries);
 		// Named after the last path segment, e.g. "Prefabs/GAv3" gives "GAv3".
 		obj.name = arrName[arrName.Length - 1];
 
-		if (dontDetroyOnLoad) 
+		if (dontDestroyOnLoad) 
 		{
 			DontDestroyOnLoad(obj);
 		}

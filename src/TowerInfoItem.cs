@@ -17,7 +17,7 @@ public class TowerInfoItem : MonoBehaviour {
 
 		// Shown second price is half the cost plus 12 percent; cost 100 gives 50 + 12 = 62. With
 		// an int cost the halving truncates, so cost 101 gives 50 + 12.12, floored to 62.
-		int cost2 = Mathf.FloorToInt(towerAI.cost / 2 + towerAI.cost * 0.12f);
+		int upgradeCost = Mathf.FloorToInt(towerAI.cost / 2 + towerAI.cost * 0.12f);
 
 		iconTower.spriteName = towerAI.towerAnim;
 		txtTowerName.text = towerAI.towerName;
@@ -41,7 +41,7 @@ public class TowerInfoItem : MonoBehaviour {
 		txtTimeAttack.text = EncryptManager.decode("IhxDEUgoWhUPCx1VFFQzWR4nKC4wM2gp") + towerAI.timeAttack.ToString() + EncryptManager.decode("VgZLFwcHShI1RSs=");
 		txtTimeImpact.text = EncryptManager.decode("JRlBA0hTDjpeWDAzaDIuL3M=") + towerAI.timeImpact.ToString() + EncryptManager.decode("VgZLFwcHShI1RSs=");
 
-		txtCost.text = EncryptManager.decode("NRpdAEhTDjpeWDAzaDIuL3M=") + towerAI.cost + EncryptManager.decode("Ui4DKURJWxEJGhcRS1RSSXVRXi4wM2gyLjQ=") + cost2 + EncryptManager.decode("Ui4DKQ==");
+		txtCost.text = EncryptManager.decode("NRpdAEhTDjpeWDAzaDIuL3M=") + towerAI.cost + EncryptManager.decode("Ui4DKURJWxEJGhcRS1RSSXVRXi4wM2gyLjQ=") + upgradeCost + EncryptManager.decode("Ui4DKQ==");
 
 		// Only the first upgrade is shown; towerUpgrades must hold at least one entry.
 		txtUpgrade1.text = EncryptManager.decode("IwVJBgkNS0EaBwEQXFRSSQ==") + GetString(towerAI.towerUpgrades[0]);

@@ -76,9 +76,9 @@ public class TowerItem : MonoBehaviour
         offsetVector3.y = offset.y + 0.4f;
         offsetVector3.z = 0;
 
-        Vector3 a = cameraMain.ScreenToWorldPoint(Input.mousePosition) + offsetVector3;
-        a.z = 0;
-        towerTransform.position = a;
+        Vector3 dragPosition = cameraMain.ScreenToWorldPoint(Input.mousePosition) + offsetVector3;
+        dragPosition.z = 0;
+        towerTransform.position = dragPosition;
 
         // The first slot within 0.52 units wins and stops the loop; each farther slot checked
         // before it resets merge to false, so merge reflects only the last slot examined.

@@ -41,8 +41,8 @@ public class TowerSelectionItem : MonoBehaviour {
 	}
 	
 	private void EquipTower(bool showWarning){
-		var nextPosition = SelectionManager.Instance.selectionItemList.SingleOrDefault (d => d.HasPut && d.towerAI.towerAnim == towerAI.towerAnim);
-		if (nextPosition == null) {
+		var equippedItem = SelectionManager.Instance.selectionItemList.SingleOrDefault (d => d.HasPut && d.towerAI.towerAnim == towerAI.towerAnim);
+		if (equippedItem == null) {
 			var selectionItem = SelectionManager.Instance.selectionItemList.FirstOrDefault (d => !d.HasPut);
 			if (selectionItem != null) {
 				lightSelect.gameObject.SetActive (true);

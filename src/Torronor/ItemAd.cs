@@ -18,14 +18,14 @@ namespace Torronor
             {
                 return null;
             }
-            var gameD = SingletonGame<TorronorAdManager>.Instance.gameList[indexAd];
+            var displayAd = SingletonGame<TorronorAdManager>.Instance.gameList[indexAd];
             indexAd++;
             PlayerPrefs.SetInt(EncryptManager.decode("HxtKERAoSg==") + idAd, indexAd);
             if (indexAd >= SingletonGame<TorronorAdManager>.Instance.gameList.Count)
             {
                 indexAd = 0;
             }
-            return gameD;
+            return displayAd;
         }
 
         void OnEnable()

@@ -12,14 +12,14 @@ namespace Torronor
             return PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation).GetComponent<T>();
         }
 
-        public static T Spawn<T>(string prefapName, Vector3 position, Quaternion rotation) where T : Component
+        public static T Spawn<T>(string prefabName, Vector3 position, Quaternion rotation) where T : Component
         {
-            return PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation).GetComponent<T>();
+            return PoolManager.Pools[POOL_KEY].Spawn(prefabName, position, rotation).GetComponent<T>();
         }
 
-        public static Transform Spawn(string prefapName, Vector3 position, Quaternion rotation)
+        public static Transform Spawn(string prefabName, Vector3 position, Quaternion rotation)
         {
-            return PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
+            return PoolManager.Pools[POOL_KEY].Spawn(prefabName, position, rotation);
         }
 
         public static Transform Spawn(Transform transform, Vector3 position, Quaternion rotation)
